@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+public class Final : MonoBehaviour
+{
+   public void BackToMenu()
+    {
+        // The scene named "Start" must be in the build settings for this to load.
+        SceneManager.LoadScene("Start");
+    }
+}
