@@ -18,20 +18,22 @@ public class SimpleBreathingEffect : MonoBehaviour
     private Vector3 originalPosition;
     private float breatheTimer;
     private float swayTimer;
+    private PlayerStats playerHP;
 
     void Start()
     {
         originalPosition = transform.localPosition;
+        playerHP = GameObject.Find("Player").GetComponent<PlayerStats>();
     }
 
     void Update()
     {
-        float hpPercent = 0.1f;
+        float hpPercent = GetHPPercent();
         
         if (hpPercent <= lowHPThreshold)
         {
-            // With hpPercent at 0.1 and a threshold of 0.3, intensity is 1 - 0.1/0.3 ≈ 0.67, so
-            // the bob peaks at about 0.067 units.
+            // At 10% blood and a threshold of 0.3, intensity is 1 - 0.1/0.3 ≈ 0.67, so the bob
+            // peaks at about 0.067 units.
             float breatheIntensity = 1f - (hpPercent / lowHPThreshold);
             
             breatheTimer += Time.deltaTime * breatheSpeed;
@@ -61,6 +63,6 @@ public class SimpleBreathingEffect : MonoBehaviour
 
     private float GetHPPercent()
     {
-        return 0.2f;
+        return playerHP.bloodLvl / playerHP.maxBloodLvl;
     }
 }
