@@ -30,8 +30,9 @@ namespace UnityEngine
         public static bool quitCalled;
 
         /// <summary>
-        /// One frame: the destroys asked for between frames, Awake and Start for new behaviours, FixedUpdate and triggers (while time
-        /// runs), Update, coroutines, Invokes, then the destroys of the frame.
+        /// One frame: the destroys asked for between frames, Awake and Start for new behaviours,
+        /// FixedUpdate and triggers (while time runs), Update, coroutines, Invokes, then the destroys
+        /// of the frame.
         /// </summary>
         public static void Frame()
         {
@@ -123,7 +124,7 @@ namespace UnityEngine
         private static bool Running(Behaviour b) => b.Alive && b.enabled && b.gameObject.activeInHierarchy && !(b is MonoBehaviour m && !m.started);
 
         /// <summary>
-        /// Removes what was destroyed since the last frame ended.
+        /// Removes the objects destroyed so far.
         /// </summary>
         private static void Flush()
         {
