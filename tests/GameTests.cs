@@ -270,6 +270,8 @@ public class GameTests
         Place("Melee", 0f, 25f);
         Place("Sniper", 0f, 30f);
         Scenes.Press(KeyCode.Mouse1);
+        Scenes.Run(0.2f);
+        Place("Melee", 0f, 35f);
         Scenes.Run(0.5f);
         Assert.Equal(100f, HealthOf("Melee"));
         Assert.Equal(100f, HealthOf("Sniper"));
@@ -293,13 +295,13 @@ public class GameTests
         Scenes.Run(0.1f);
         Assert.False(Shown("WallGhost"));
         Engine.Release(KeyCode.Mouse1);
-        Scenes.Run(0.1f);
-        Assert.False(Shown("Wall(Clone)"));
-        Assert.Equal("none", Held);
-        Take("LeftHand", "Finger2");
         Engine.SetAxis("Mouse Y", -10f);
         Scenes.Run(Engine.Step);
         Engine.SetAxis("Mouse Y", 0f);
+        Scenes.Run(0.1f);
+        Assert.False(Shown("WallGhost") || Shown("Wall(Clone)"));
+        Assert.Equal("none", Held);
+        Take("LeftHand", "Finger2");
         Engine.Hold(KeyCode.Mouse1);
         Scenes.Run(0.1f);
         Assert.Equal(0f, GameObject.Find("WallGhost").transform.position.y, 3);
