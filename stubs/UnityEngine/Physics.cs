@@ -176,9 +176,8 @@ namespace UnityEngine
     {
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        internal static IEnumerable<Collider> Colliders(int layerMask) => Engine.scene
-            .Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0)
-            .SelectMany(g => g.components.OfType<Collider>());
+        internal static IEnumerable<Collider> Colliders(int layerMask) =>
+            Object.FindObjectsOfType<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0);
 
         public static bool CheckSphere(Vector3 position, float radius, int layerMask) => OverlapSphere(position, radius, layerMask).Length > 0;
 
