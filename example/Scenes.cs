@@ -245,7 +245,8 @@ public static class Scenes
 
     private static GameObject Ui(string name, Transform parent, bool active = true)
     {
-        GameObject made = Obj(name, parent, Vector3.zero, typeof(RectTransform));
+        // A canvas sits at the centre of a 1920 by 1080 screen, as an overlay canvas does.
+        GameObject made = Obj(name, parent, parent == null ? new Vector3(960f, 540f, 0f) : Vector3.zero, typeof(RectTransform));
         made.SetActive(active);
         return made;
     }

@@ -23,10 +23,10 @@ public class FeatherArrow : MonoBehaviour
     {
         float moveDistance = speed * Time.deltaTime;
         Vector3 newPosition = transform.position + transform.forward * moveDistance;
-        // Enemies along the whole step are checked before the wall test, so an enemy reached in
-        // the same frame as a wall still takes damage.
-        CheckPenetration(transform.position, newPosition);
-        if (Physics.Linecast(transform.position, newPosition, out RaycastHit wallHit, obstacleLayer))
+        // Enemies are checked up to the wall, if this step reaches one, so none behind it is hit.
+        bool hitWall = Physics.Linecast(transform.position, newPosition, out RaycastHit wallHit, obstacleLayer);
+        CheckPenetration(transform.position, hitWall ? wallHit.point : newPosition);
+        if (hitWall)
         {
             Destroy(gameObject);
             return;

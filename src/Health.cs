@@ -21,6 +21,8 @@ public class Health : MonoBehaviour
     }
     public void TakeDamage(float damage)
     {
+        // A dead enemy waiting to be destroyed takes no more hits, so Dead runs once.
+        if (curHealth <= 0) return;
         curHealth -= damage;
         Debug.Log("dmg taken");
         if (curHealth <= 0) Dead();

@@ -40,9 +40,15 @@ public class PlayerMovement : MonoBehaviour
             // ground.
             moveDirection.y -= gravity * Time.deltaTime;
         }
+        else
+        {
+            // Landing stops the fall, so the next one starts from rest.
+            moveDirection.y = 0f;
+        }
         characterController.Move(moveDirection * Time.deltaTime);
 
-        if (canMove)
+        // The mouse does not turn the view while time is stopped behind a screen.
+        if (canMove && Time.timeScale > 0f)
         {
             rotationX += -Input.GetAxis("Mouse Y") * lookSpeed;
             // Pitch is clamped to plus or minus lookXLimit degrees, 45 by default.

@@ -116,9 +116,10 @@ public class PlayerStats : MonoBehaviour
     public void Death()
     {
         // Death reuses the pause: time stops, the cursor is freed, firing is off, and the death
-        // screen opens over the inventory screen.
+        // screen opens over the inventory screen. E no longer unpauses.
         Pause pause = GetComponent<Pause>();
         pause.StartPause();
+        pause.enabled = false;
         deathScreen.SetActive(true);
     }
 }

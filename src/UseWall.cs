@@ -33,7 +33,7 @@ public class UseWall : MonoBehaviour
             }
         }
     }
-    public void Place()
+    public bool Place()
     {
         if (isPlacing && inCorrectPosition)
         {
@@ -43,12 +43,14 @@ public class UseWall : MonoBehaviour
             Destroy(wall, timeAlive);
             wallGhost.SetActive(false);
             isPlacing = false;
+            return true;
         }
         else
         {
             // Calling Place without a valid floor hit still ends placing mode. isPlacing must be
             // set again to retry.
             isPlacing = false;
+            return false;
         }
     }
 }

@@ -77,11 +77,10 @@ public class UsingAbility : MonoBehaviour
 
     void EndAbility()
     {
-        // Only Nail reacts to the button being released.
+        // Only Nail reacts to the button being released. It is used up only if a wall was placed.
         if(curAbility == Ability.Nail)
         {
-            useWall.Place();
-            SetAbility(Ability.None);
+            if (useWall.Place()) SetAbility(Ability.None);
         }
     }
     void UseEar()

@@ -11,11 +11,12 @@ public class VictoryCheck : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider leaving this trigger pauses the game and shows the victory screen.
+    /// Any collider leaving this trigger pauses the game, for good, and shows the victory screen.
     /// </summary>
     void OnTriggerExit ()
     {
         pause.StartPause();
+        pause.enabled = false;
         scr.SetActive(true);
     }
 }

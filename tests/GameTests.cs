@@ -127,6 +127,9 @@ public class GameTests
         Assert.InRange(player.position.y, 2f, 4.9f);
         Scenes.Run(1.5f);
         Assert.InRange(player.position.y, 0.99f, 1.01f);
+        player.position = new Vector3(0f, 5f, 6f);
+        Scenes.Run(0.1f);
+        Assert.InRange(player.position.y, 4.9f, 5f);
     }
 
     [Fact]
@@ -244,7 +247,7 @@ public class GameTests
     public void EarStaysAndItsShieldGoesTenSecondsAfterGrowingWhileOtherAbilitiesAreUsedUp()
     {
         Floor();
-        foreach ((string screen, string part) in new[] { ("Head", "Nose"), ("LeftWing", "Feather1"), ("RightHand", "Finger1") })
+        foreach ((string screen, string part) in new[] { ("Head", "Nose"), ("LeftWing", "Feather1") })
         {
             Take(screen, part);
             Scenes.Press(KeyCode.Mouse1);
@@ -300,14 +303,14 @@ public class GameTests
         Engine.SetAxis("Mouse Y", 0f);
         Scenes.Run(0.1f);
         Assert.False(Shown("WallGhost") || Shown("Wall(Clone)"));
-        Assert.Equal("none", Held);
-        Take("LeftHand", "Finger2");
+        Assert.Equal("Nail", Held);
         Engine.Hold(KeyCode.Mouse1);
         Scenes.Run(0.1f);
         Assert.Equal(0f, GameObject.Find("WallGhost").transform.position.y, 3);
         Engine.Release(KeyCode.Mouse1);
         Scenes.Run(Engine.Step);
         Assert.True(Shown("Wall(Clone)") && !Shown("WallGhost"));
+        Assert.Equal("none", Held);
         Scenes.Run(6.9f);
         Assert.True(Shown("Wall(Clone)"));
         Scenes.Run(0.2f);
@@ -431,6 +434,8 @@ public class GameTests
         Assert.Equal(0f, bar.fillAmount);
         Assert.True(Shown("DeathScreen"));
         Assert.Equal(0f, Time.timeScale);
+        Scenes.Press(KeyCode.E);
+        Assert.True(Shown("DeathScreen") && Time.timeScale == 0f);
     }
 
     [Fact]
@@ -450,6 +455,8 @@ public class GameTests
         Scenes.Run(Engine.Step);
         Assert.True(Shown("VictoryScreen"));
         Assert.Equal(0f, Time.timeScale);
+        Scenes.Press(KeyCode.E);
+        Assert.True(Shown("VictoryScreen") && Time.timeScale == 0f);
     }
 
     [Fact]

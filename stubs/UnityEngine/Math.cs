@@ -14,6 +14,10 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
+
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y);
     }
 
     public struct Vector3

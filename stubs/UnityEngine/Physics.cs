@@ -244,10 +244,12 @@ namespace UnityEngine
         public Vector2[] points;
 
         /// <summary>
-        /// Even-odd test of the point against the polygon, in the collider's own space.
+        /// Even-odd test of a world point against the polygon, taken less the collider's position
+        /// (2D colliders are not rotated or scaled here).
         /// </summary>
         public bool OverlapPoint(Vector2 point)
         {
+            point = new Vector2(point.x - transform.position.x, point.y - transform.position.y);
             bool inside = false;
             for (int i = 0, j = points.Length - 1; i < points.Length; j = i++)
             {
