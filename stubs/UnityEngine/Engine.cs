@@ -177,7 +177,6 @@ namespace UnityEngine
     {
         None,
         E,
-        LeftShift,
         Mouse0,
         Mouse1
     }
