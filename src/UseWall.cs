@@ -20,8 +20,7 @@ public class UseWall : MonoBehaviour
             {
                 wallGhost.SetActive(true);
                 inCorrectPosition = true;
-                Vector3 snappedPosition = hit.point;
-                wallGhost.transform.position = snappedPosition;
+                wallGhost.transform.position = hit.point;
                 // The ghost copies this object's rotation, and Place builds the wall from the
                 // ghost's pose, so the wall lands exactly as previewed.
                 wallGhost.transform.rotation = transform.rotation;
