@@ -26,9 +26,9 @@ public class HandsManager : MonoBehaviour
         ActiveLeftHand.enabled = false;
         ActiveRightHandBottom.enabled = false;
         ActiveRightHandTop.enabled = false;
-        foreach(UISpriteAnimation am in blobs)
+        foreach(UISpriteAnimation blob in blobs)
         {
-            am.gameObject.SetActive(false);
+            blob.gameObject.SetActive(false);
         }
     }
 
