@@ -188,8 +188,6 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
-
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
